@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public partial class NoteManager : MonoBehaviour
+{
+    private static Notes[] frontNotes;
+    private static Notes[] backNotes;
+    private static NotesCreater creater;
+
+
+    void Start()
+    {
+        // Eight slots indexed by noteNo, matching NotesCreater.MAX_NOTES.
+        frontNotes = new Notes[8];
+        backNotes = new Notes[8];
+        creater = GetComponent<NotesCreater>();
+    }
+
+    // 次アクティブにするべきノーツをアクティブにする
+    public static void NoteActivate()
+    {
+
+        // Finds the lowest noteNo still alive. Since noteNo equals its slot, it is used as the
+        // index.
+        int temp = int.MaxValue;
+        // はじめに番号確認
+        for (int i = 0; i < 8; i++)
+        {
+            // ノーツ配列走査中に現在あるノーツのなかで一番若い番号をもつものを読む
+            if (frontNotes[i] && temp >= frontNotes[i].noteNo)
+            {
+                temp = frontNotes[i].noteNo;
+            }
+        }
+        // 番号は読まれたかどうか
+        if (temp < 8)
+        {
+            frontNotes[temp].Activate();
+        }
+
+    }
+
+    public static void NoteCreate()
+    {
+        creater.CreateNotes();
+    }
+
+    void Update()
+    {
+        if (!MainGame.isIntro)
+        {
+            // Before noteEnd, a fresh set is created when CheckNext allows. After noteEnd, the
+            // same check ends the game.
+            if (MusicManager.seek <= MusicInfo.currentMusicInfo.noteEnd)
+            {
+                if (CheckNext())
+                {
+                    NoteCreate();
+                }
+            }
+            else
+            {
+                if (CheckNext())
+                {
+
+                    MainGame.gameEnd = true;
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// 消滅したノーツを配列から外す
+    /// </summary>
+    /// <param name="index">ノーツ番号</param>
+    public static void NoteDestroy(int index)
+    {
+        frontNotes[index] = null;
+    }
+
+    public static void setNotes(int index, Notes note)
+    {
+        frontNotes[index] = note;
+    }
+}
