@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Draws the value of no with up to three digit sprites. Child 0 holds the ones digit.
+/// Draws the combo (ScorePool.nowCombo) as no with up to three digit sprites. Child 0 holds the ones digit.
 /// </summary>
 public class ComboViewer : MonoBehaviour
 {
@@ -35,6 +35,7 @@ public class ComboViewer : MonoBehaviour
         int childCount = 0;         // 実際にアクティブにする子オブジェクトの数
         Vector2 noEachPos = Vector2.zero;   // 各子オブジェクトの表示位置
         Vector2 noBasePos = Vector2.zero;   // 子オブジェクトの表示位置の基準
+        no = ScorePool.nowCombo;
         temp = no;
         // MAX_DIGIT桁分回す
         for (int i = 0; i < MAX_DIGIT; i++)

@@ -16,7 +16,7 @@ public partial class NoteManager : MonoBehaviour
     }
 
     // 次アクティブにするべきノーツをアクティブにする
-    public static void NoteActivate()
+    public static void NoteActivate(int beatNo)
     {
 
         // Finds the lowest noteNo still alive. Since noteNo equals its slot, it is used as the
@@ -80,5 +80,20 @@ public partial class NoteManager : MonoBehaviour
     public static void setNotes(int index, Notes note)
     {
         frontNotes[index] = note;
+    }
+
+    /// <summary>
+    /// True once every slot is empty: all notes of the set were hit or missed.
+    /// </summary>
+    private static bool CheckNext()
+    {
+        for (int i = 0; i < 8; i++)
+        {
+            if (frontNotes[i])
+            {
+                return false;
+            }
+        }
+        return true;
     }
 }
