@@ -77,9 +77,10 @@ public static class Program
 
     private static float Number(string text) => float.Parse(text, CultureInfo.InvariantCulture);
 
-    /// <summary>Every object with a Text, Image or SpriteRenderer, then the OnGUI labels.</summary>
+    /// <summary>The scene's name, every object with a Text, Image or SpriteRenderer, then the OnGUI labels.</summary>
     private static void Show()
     {
+        Console.WriteLine("scene " + Engine.SceneName);
         foreach (GameObject o in Engine.Objects)
         {
             Graphic graphic = o.GetComponent<Graphic>();

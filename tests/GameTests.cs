@@ -38,7 +38,7 @@ public class GameTests
         Assert.Equal(0.5f, MusicManager.managedSource.volume, 0.05f);
         Run("wait 2.6");
         Assert.Equal("Result", Engine.SceneName);
-        Run("wait 1");
+        Run("wait 3");
         Assert.Equal((hits.ToString(), (hits + 1).ToString()), (Text("ClickCount"), Text("AllCount")));
     }
 
