@@ -52,7 +52,7 @@ namespace UnityEngine
             {
                 audio.Advance(Time.deltaTime);
             }
-            var behaviours = objects.SelectMany(o => o.components).OfType<MonoBehaviour>().ToList();
+            List<MonoBehaviour> behaviours = Behaviours.ToList();
             foreach (MonoBehaviour b in behaviours.Where(b => !b.started))
             {
                 if (b)
@@ -180,10 +180,7 @@ namespace UnityEngine
             copy.transform.localScale = original.transform.localScale;
             foreach (Component c in original.components.Where(c => c is not Transform))
             {
-                Component made = (Component)Activator.CreateInstance(c.GetType(), true);
-                made.gameObject = copy;
-                copy.components.Add(made);
-                map[c] = made;
+                map[c] = copy.AddComponent(c.GetType());
             }
             foreach (Transform child in original.transform.children)
             {
