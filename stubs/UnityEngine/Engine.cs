@@ -48,7 +48,7 @@ namespace UnityEngine
         public static void Frame()
         {
             now += Time.deltaTime;
-            foreach (AudioSource audio in objects.SelectMany(o => o.components).OfType<AudioSource>())
+            foreach (AudioSource audio in Components<AudioSource>(objects))
             {
                 audio.Advance(Time.deltaTime);
             }
@@ -89,7 +89,9 @@ namespace UnityEngine
             }
         }
 
-        public static IEnumerable<MonoBehaviour> Behaviours => objects.SelectMany(o => o.components).OfType<MonoBehaviour>();
+        public static IEnumerable<MonoBehaviour> Behaviours => Components<MonoBehaviour>(objects);
+
+        private static IEnumerable<T> Components<T>(IEnumerable<GameObject> of) => of.SelectMany(o => o.components).OfType<T>();
 
         private static void Call(MonoBehaviour b, string method, params object[] args)
         {
@@ -108,7 +110,7 @@ namespace UnityEngine
         }
 
         private static void Awake(IEnumerable<GameObject> created) =>
-            Each(created.SelectMany(o => o.components).OfType<MonoBehaviour>(), "Awake");
+            Each(Components<MonoBehaviour>(created), "Awake");
 
         internal static void LoadLevel(string name) => pendingScene = name;
 
@@ -156,7 +158,7 @@ namespace UnityEngine
             GameObject copy = Clone(original, null, map);
             copy.name = original.name + "(Clone)";
             copy.transform.position = position;
-            foreach (var (from, to) in map.Select(p => (p.Key as Component, p.Value as Component)).Where(p => p.Item1 is not null and not Transform))
+            foreach (var (from, to) in map.Where(p => p.Key is Component and not Transform))
             {
                 for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 {
