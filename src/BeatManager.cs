@@ -62,7 +62,7 @@ public class BeatManager : MonoBehaviour
         // 1拍経過時にカウントを戻す。
         if (timeCount >= oneBeat)
         {
-            timeCount = 0f;
+            timeCount -= oneBeat;
             // oneBeatFlg is raised as beatNo leaves 0. Notes also raises it when note 0 is
             // destroyed.
             if (beatNo == 0)

@@ -20,9 +20,9 @@ public class Ripple : MonoBehaviour {
         timeCount = 0;
         image = GetComponent<SpriteRenderer>();
         // Each channel is kept with about a per (35) percent chance, otherwise it is zero.
-        color.r = Random.Range(0, 255) * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
-        color.g = Random.Range(0, 255) * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
-        color.b = Random.Range(0, 255) * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
+        color.r = Random.Range(0, 255) / 255f * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
+        color.g = Random.Range(0, 255) / 255f * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
+        color.b = Random.Range(0, 255) / 255f * (Random.Range(0.0f, 100.0f) <= per ? 1 : 0);
         color.a = 0.5f;
 
         image.color = color;

@@ -45,22 +45,28 @@ public class GameTests
     [Fact]
     public void BeatsStartOneBeatBeforeTheSongsStartEachWithARippleAndAShrinkingRing()
     {
-        StartGame();
-        Play(() => BeatManager.isBeat, n => false);
-        Assert.InRange(MusicManager.seek, 1.5f, 1.52f);
-        var ripples = new HashSet<GameObject>();
-        int beats = 0;
-        for (int frame = 0; frame < 120; frame++)
+        // At 128 BPM a beat is 28.125 frames: the eighth beat falls in frame 225, not 232.
+        foreach (var (bpm, frames, count) in new[] { (120f, 120, 4), (128f, 226, 8) })
         {
-            int beat = BeatManager.nowBeatNo;
-            Engine.Frame();
-            beats += beat == BeatManager.nowBeatNo ? 0 : 1;
-            ripples.UnionWith(Engine.Objects.Where(o => o.name == "Ripple(Clone)"));
-            Transform ring = LiveNotes().First().transform.FindChild("TimingRing");
-            Assert.Equal(3 * (1 - BeatManager.nowBeatMag) + 1, ring.localScale.x, 0.001f);
+            Start("StageSelect");
+            MusicInfo.musics[0].bpm = bpm;
+            Run("press Start", "wait 1.1", "wait 2.7");
+            Play(() => BeatManager.isBeat, n => false);
+            Assert.InRange(MusicManager.seek, 2 - 60 / bpm, 2.02f - 60 / bpm);
+            var ripples = new HashSet<GameObject>();
+            int beats = 0;
+            for (int frame = 0; frame < frames; frame++)
+            {
+                int beat = BeatManager.nowBeatNo;
+                Engine.Frame();
+                beats += beat == BeatManager.nowBeatNo ? 0 : 1;
+                ripples.UnionWith(Engine.Objects.Where(o => o.name == "Ripple(Clone)"));
+                Transform ring = LiveNotes().First().transform.FindChild("TimingRing");
+                Assert.Equal(3 * (1 - BeatManager.nowBeatMag) + 1, ring.localScale.x, 0.001f);
+            }
+            Assert.Equal(count, beats);
+            Assert.Equal(beats, ripples.Count);
         }
-        Assert.Equal(4, beats);
-        Assert.Equal(beats, ripples.Count);
     }
 
     [Fact]
