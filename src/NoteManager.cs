@@ -9,9 +9,9 @@ public partial class NoteManager : MonoBehaviour
 
     void Start()
     {
-        // Eight slots indexed by noteNo, matching NotesCreater.MAX_NOTES.
-        frontNotes = new Notes[8];
-        backNotes = new Notes[8];
+        // One slot per note, indexed by noteNo.
+        frontNotes = new Notes[NotesCreater.MAX_NOTES];
+        backNotes = new Notes[NotesCreater.MAX_NOTES];
         creater = GetComponent<NotesCreater>();
     }
 
@@ -23,7 +23,7 @@ public partial class NoteManager : MonoBehaviour
         // index.
         int temp = int.MaxValue;
         // はじめに番号確認
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < NotesCreater.MAX_NOTES; i++)
         {
             // ノーツ配列走査中に現在あるノーツのなかで一番若い番号をもつものを読む
             if (frontNotes[i] && temp >= frontNotes[i].noteNo)
@@ -32,7 +32,7 @@ public partial class NoteManager : MonoBehaviour
             }
         }
         // 番号は読まれたかどうか
-        if (temp < 8)
+        if (temp < NotesCreater.MAX_NOTES)
         {
             frontNotes[temp].Activate();
         }
@@ -87,7 +87,7 @@ public partial class NoteManager : MonoBehaviour
     /// </summary>
     private static bool CheckNext()
     {
-        for (int i = 0; i < 8; i++)
+        for (int i = 0; i < NotesCreater.MAX_NOTES; i++)
         {
             if (frontNotes[i])
             {
