@@ -3,7 +3,7 @@ using UnityEngine;
 public class MainGame : MonoBehaviour
 {
 
-    private const float GAME_INTRO_TIME=3f;
+    private const float MUSIC_FADE_TIME=3f;
     private MusicManager musicMgr;
     private float timeCount;
     private static bool introEnd;
@@ -46,18 +46,18 @@ public class MainGame : MonoBehaviour
         if (gameEnd)
         {
             timeCount += Time.deltaTime;
-            // The music fades over GAME_INTRO_TIME seconds after gameEnd. FadeStart is then called
+            // The music fades over MUSIC_FADE_TIME seconds after gameEnd. FadeStart is then called
             // every frame but only acts once.
-            float clr = timeCount / GAME_INTRO_TIME;
+            float rate = timeCount / MUSIC_FADE_TIME;
 
-            if (timeCount >= GAME_INTRO_TIME)
+            if (timeCount >= MUSIC_FADE_TIME)
             {
                 Fader.FadeStart("Result", 1f);
             }
 
             Debug.Log(ScorePool.susseccNote);
 
-            musicMgr.SetVolume(1f - clr);
+            musicMgr.SetVolume(1f - rate);
         }
     }
 
